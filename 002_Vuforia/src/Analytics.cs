@@ -15,6 +15,10 @@ public class Analytics : MonoBehaviour
     protected string fileData = string.Empty;
     protected float sendRate = 30;
 
+    // The analytics server and the IP-lookup address, set in the scene.
+    public string serverURL = string.Empty;
+    public string ipLookupURL = string.Empty;
+
     [System.Serializable]
     public class MarkerData
     {
@@ -71,23 +75,56 @@ public class Analytics : MonoBehaviour
 
     public void SendData()
     {
+        string jsonDATA = LitJson.JsonMapper.ToJson(localAnalytics);
+        WWW sendAPI = new WWW(serverURL, System.Text.Encoding.UTF8.GetBytes(jsonDATA));
+        StartCoroutine(SendToServerOrStore(sendAPI, jsonDATA));
     }
 
     IEnumerator WatsMyIP()
     {
         yield return new WaitForEndOfFrame();
+        WWW myIP = new WWW(ipLookupURL);
+        yield return myIP;
+        if (string.IsNullOrEmpty(myIP.error))
+        {
+            localAnalytics.ip = myIP.text.Trim();
+        }
     }
 
     IEnumerator SendToServerOrStore(WWW sendAPI, string jsonDATA)
     {
         yield return new WaitForEndOfFrame();
+        yield return sendAPI;
+        if (string.IsNullOrEmpty(sendAPI.error))
+        {
+            // Sent: counting starts afresh and the stored data goes.
+            localAnalytics.markerData = new Dictionary<string, MarkerData>();
+            localAnalytics.pdfData = new Dictionary<string, int>();
+            System.IO.File.Delete(MainPaths.persistenteFileFolder + fileName);
+        }
+        else
+        {
+            // Kept for the next start to load.
+            System.IO.File.WriteAllText(MainPaths.persistenteFileFolder + fileName, jsonDATA);
+        }
     }
 
     public void SetNewPdfData(string pdfName)
     {
+        int count;
+        localAnalytics.pdfData.TryGetValue(pdfName, out count);
+        localAnalytics.pdfData[pdfName] = count + 1;
     }
 
     public void SetNewData(string markerID, float activationTime)
     {
+        MarkerData marker;
+        if (!localAnalytics.markerData.TryGetValue(markerID, out marker))
+        {
+            marker = new MarkerData();
+            localAnalytics.markerData[markerID] = marker;
+        }
+        marker.activation_count++;
+        marker.activation_time += activationTime;
     }
 }

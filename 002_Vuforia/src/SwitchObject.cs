@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SwitchObject : MonoBehaviour
+{
+    public GameObject homeButton;
+}
