@@ -108,7 +108,9 @@ public class JobTests
         Assert.Equal(0f, button.localScale.x);
         Session.Run(0.4f);
         Assert.InRange(button.localScale.x, 0.5f, 1.5f);
-        Session.Run(0.4f);
+        button.gameObject.SetActive(false);
+        button.gameObject.SetActive(true);
+        Session.Run(0.8f);
         Assert.Equal(2f, button.localScale.x);
         scene.scaleButton.ScaleUp();
         Session.Run(0.3f);
@@ -182,6 +184,7 @@ public class JobTests
     public void DragMovesTheBoardWithTheGrabPointKept()
     {
         GameObject piece = scene.piece.gameObject;
+        scene.piece.transform.position = new Vector3(1, 0, 0);
         scene.piece.DisableMe();
         Session.Drag(EasyTouch.On_DragStart, piece, 0.5f, 0);
         Session.Drag(EasyTouch.On_Drag, piece, 2.5f, 1);

@@ -125,9 +125,9 @@ public class ButtonAnimation : MonoBehaviour
                 Destroy(this);
                 return;
             }
-            // Re-read on every enable, so the target becomes whatever scale the object had when
-            // re-enabled.
-            startScale = btnRectTransform.localScale;
+            // The authored scale from Awake, so a disable during the tween leaves no zero or
+            // partial target.
+            startScale = mystartScale;
             btnRectTransform.localScale = Vector3.zero;
         }
 

@@ -82,9 +82,9 @@ public class DragMe : MonoBehaviour
             //此时的Touch位置转换为世界坐标
             Vector3 p0 = gesture.GetTouchToWorldPoint(gesture.pickedObject.transform.position);
             // Storing the offset keeps the grab point under the finger instead of snapping the
-            // parent's origin to it. For example, with the touch at (2,1) and the object at
+            // parent's origin to it. For example, with the touch at (2,1) and the parent at
             // (1.5,1), the offset is (0.5,0), so a touch at (3,2) places the parent at (2.5,2).
-            deltaPosition = p0 - transform.position;
+            deltaPosition = p0 - transform.parent.position;
 
             SetColliderStatus(false);
 
