@@ -1,5 +1,5 @@
 public partial class animation_blend
 {
 	public float BSvar;
-	private float Tok;
+	private float lockedUntil;
 }

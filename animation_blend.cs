@@ -11,73 +11,73 @@ public partial class animation_blend : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Keys count only when Time.time is strictly past Tok. Each accepted key pushes Tok ahead,
-		// so later branches in the same frame are blocked and the earliest key in this order wins.
-		if (Input.GetKeyDown(KeyCode.Keypad0) && !(Time.time <= Tok))
+		// A key counts only once Time.time is past lockedUntil. Each accepted key pushes it ahead, so
+		// later branches in the same frame are blocked and the earliest key in this order wins.
+		if (Input.GetKeyDown(KeyCode.Keypad0) && Time.time > lockedUntil)
 		{
-			// BSvar is both fade length and lockout: a press at 10.0s sets Tok to 10.5, so no new
-			// switch starts until this fade ends.
-			Tok = Time.time + BSvar;
+			// BSvar is both fade length and lockout: a press at 10.0s locks the keys until 10.5, so no
+			// new switch starts until this fade ends.
+			lockedUntil = Time.time + BSvar;
 			GetComponent<Animation>().CrossFade("Santa_backwalk", BSvar);
 		}
-		if (Input.GetKeyDown(KeyCode.Keypad9) && !(Time.time <= Tok))
+		if (Input.GetKeyDown(KeyCode.Keypad9) && Time.time > lockedUntil)
 		{
-			Tok = Time.time + BSvar;
+			lockedUntil = Time.time + BSvar;
 			GetComponent<Animation>().CrossFade("Santa_use", BSvar);
 		}
-		if (Input.GetKeyDown(KeyCode.Keypad1) && !(Time.time <= Tok))
+		if (Input.GetKeyDown(KeyCode.Keypad1) && Time.time > lockedUntil)
 		{
-			Tok = Time.time + BSvar;
+			lockedUntil = Time.time + BSvar;
 			GetComponent<Animation>().CrossFade("Santa_walk", BSvar);
 		}
-		if (Input.GetKeyDown(KeyCode.Keypad2) && !(Time.time <= Tok))
+		if (Input.GetKeyDown(KeyCode.Keypad2) && Time.time > lockedUntil)
 		{
-			Tok = Time.time + BSvar;
+			lockedUntil = Time.time + BSvar;
 			GetComponent<Animation>().CrossFade("Santa_Lsidewalk", BSvar);
 		}
-		if (Input.GetKeyDown(KeyCode.Keypad3) && !(Time.time <= Tok))
+		if (Input.GetKeyDown(KeyCode.Keypad3) && Time.time > lockedUntil)
 		{
-			Tok = Time.time + BSvar;
+			lockedUntil = Time.time + BSvar;
 			GetComponent<Animation>().CrossFade("Santa_Rsidewalk", BSvar);
 		}
-		if (Input.GetKeyDown(KeyCode.Keypad4) && !(Time.time <= Tok))
+		if (Input.GetKeyDown(KeyCode.Keypad4) && Time.time > lockedUntil)
 		{
-			Tok = Time.time + BSvar;
+			lockedUntil = Time.time + BSvar;
 			GetComponent<Animation>().CrossFade("Santa_sneak", BSvar);
 		}
-		if (Input.GetKeyDown(KeyCode.Keypad5) && !(Time.time <= Tok))
+		if (Input.GetKeyDown(KeyCode.Keypad5) && Time.time > lockedUntil)
 		{
-			Tok = Time.time + BSvar;
+			lockedUntil = Time.time + BSvar;
 			GetComponent<Animation>().CrossFade("Santa_run", BSvar);
 		}
-		if (Input.GetKeyDown(KeyCode.Keypad6) && !(Time.time <= Tok))
+		if (Input.GetKeyDown(KeyCode.Keypad6) && Time.time > lockedUntil)
 		{
-			Tok = Time.time + BSvar;
+			lockedUntil = Time.time + BSvar;
 			GetComponent<Animation>().CrossFade("Santa_jump", BSvar);
 		}
-		if (Input.GetKeyDown(KeyCode.Keypad7) && !(Time.time <= Tok))
+		if (Input.GetKeyDown(KeyCode.Keypad7) && Time.time > lockedUntil)
 		{
-			Tok = Time.time + BSvar;
+			lockedUntil = Time.time + BSvar;
 			GetComponent<Animation>().CrossFade("Santa_hoho", BSvar);
 		}
-		if (Input.GetKeyDown(KeyCode.Keypad8) && !(Time.time <= Tok))
+		if (Input.GetKeyDown(KeyCode.Keypad8) && Time.time > lockedUntil)
 		{
-			Tok = Time.time + BSvar;
+			lockedUntil = Time.time + BSvar;
 			GetComponent<Animation>().CrossFade("Santa_give", BSvar);
 		}
-		if (Input.GetKeyDown(KeyCode.S) && !(Time.time <= Tok))
+		if (Input.GetKeyDown(KeyCode.S) && Time.time > lockedUntil)
 		{
-			Tok = Time.time + BSvar;
+			lockedUntil = Time.time + BSvar;
 			GetComponent<Animation>().CrossFade("Santa_standstill", BSvar);
 		}
-		if (Input.GetKeyDown(KeyCode.I) && !(Time.time <= Tok))
+		if (Input.GetKeyDown(KeyCode.I) && Time.time > lockedUntil)
 		{
-			Tok = Time.time + BSvar;
+			lockedUntil = Time.time + BSvar;
 			GetComponent<Animation>().CrossFade("Santa_idle", BSvar);
 		}
-		if (Input.GetKeyDown(KeyCode.T) && !(Time.time <= Tok))
+		if (Input.GetKeyDown(KeyCode.T) && Time.time > lockedUntil)
 		{
-			Tok = Time.time + BSvar;
+			lockedUntil = Time.time + BSvar;
 			GetComponent<Animation>().CrossFade("Santa_Tpose", BSvar);
 		}
 	}
