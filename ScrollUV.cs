@@ -14,9 +14,7 @@ public partial class ScrollUV : MonoBehaviour
 	{
 		// The offset is total time times speed, not accumulated per frame: at 4s, speed 0.5 gives
 		// 2.
-		float num = Time.time * scrollSpeed_X;
-		float num2 = Time.time * scrollSpeed_Y;
-		GetComponent<Renderer>().material.mainTextureOffset = new Vector2(num, num2);
+		GetComponent<Renderer>().material.mainTextureOffset = new Vector2(Time.time * scrollSpeed_X, Time.time * scrollSpeed_Y);
 	}
 
 	public virtual void Main()
