@@ -55,7 +55,7 @@ public class ButtonAnimation : MonoBehaviour
 
     internal List<ColorObject> subImage = new List<ColorObject>();
 
-    bool enableEN = false;
+    bool started = false;
 
     Vector3 mystartScale = Vector3.one;
     private void Awake()
@@ -107,12 +107,12 @@ public class ButtonAnimation : MonoBehaviour
         }
         // Set last because OnEnable runs before Start on first activation; the flag makes that
         // first OnEnable return so the animation is not started twice.
-        enableEN = true;
+        started = true;
     }
 
     void OnEnable()
     {
-        if (!enableEN)
+        if (!started)
         {
             return;
         }
@@ -144,7 +144,7 @@ public class ButtonAnimation : MonoBehaviour
         {
             if (animationType == AnimationType.SCALE_IN)
             {
-                Debug.Log("OnEnable: " + enableEN + " name: " + transform.name);
+                Debug.Log("OnEnable: " + started + " name: " + transform.name);
                 iTween.ScaleTo(gameObject, iTween.Hash("scale", startScale, "time", time, "easetype", easeType, "delay", delay));
             }
             else if (animationType == AnimationType.FADE_IN)
