@@ -57,7 +57,7 @@ public class Analytics : MonoBehaviour
         }
         // Overwritten on every launch, so values loaded from the file are replaced by this
         // device's identifier and the android platform.
-        localAnalytics.UUID = SystemInfo.deviceUniqueIdentifier.ToString();
+        localAnalytics.UUID = SystemInfo.deviceUniqueIdentifier;
         localAnalytics.platform = "android";
 
         StartCoroutine(WatsMyIP());
