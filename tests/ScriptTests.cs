@@ -47,7 +47,7 @@ public static class Session
     }
 }
 
-public class JobTests
+public class ScriptTests
 {
     readonly Scene scene = Session.Load();
 
